@@ -1,0 +1,10 @@
+public delegate void Callback();
+
+/// <summary>
+/// The generic overloads share one name, and the argument count picks the delegate, up to three.
+/// </summary>
+public delegate void Callback< T >( T arg1 );
+
+public delegate void Callback< T, U >( T arg1, U arg2 );
+
+public delegate void Callback< T, U, V >( T arg1, U arg2, V arg3 );

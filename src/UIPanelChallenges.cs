@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class UIPanelChallenges : SimplePanel
+{
+	public override void CutsomActivate()
+	{
+		int challenge = OptionController.instance.getPref(GlobalInts.ChallangeScore, 0);
+		if (challenge < 0)
+		{
+			OptionController.instance.setPref(GlobalInts.ChallangeScore, 0);
+			challenge = 0;
+		}
+		// Every 1000 points is one level, capped at 10; for example 3450 gives level 3, shown as
+		// "3450/4000" with the bar at about 0.86.
+		int num = challenge / 1000;
+		if (num > 10)
+		{
+			num = 10;
+		}
+		if (num >= 3)
+		{
+			AchievementController.instance.RegisterAch(GlobalInts.Challange3);
+		}
+		if (num >= 7)
+		{
+			AchievementController.instance.RegisterAch(GlobalInts.Challange7);
+		}
+		if (num >= 10)
+		{
+			AchievementController.instance.RegisterAch(GlobalInts.Challange10);
+		}
+		AchievementController.instance.ReportScore(challenge, Constants.Leaderboards[0]);
+		this.LevelNum.text = num.ToString();
+		this.ExpNum.text = challenge.ToString() + "/" + (num + 1) * 1000;
+		// Past 11000 points the level stays 10, so the ratio goes over 1.
+		float num2 = (float)challenge / ((float)(num + 1) * 1000f);
+		Debug.Log("pgrog " + num2);
+		this.ProgresBar.value = num2;
+	}
+
+	public UISlider ProgresBar;
+
+	public UILabel LevelNum;
+
+	public UILabel ExpNum;
+}
