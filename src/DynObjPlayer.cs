@@ -214,15 +214,15 @@ public class DynObjPlayer : DynObjBasic {
 	}
 	
 	public override float BasicMove(GoType TypeMove, Vector3 fromVec, Vector3 toVec){
-		// The player only runs plain Move tweens; any other type is ignored and takes 0 time.
-		if (TypeMove == GoType.Move) {
+		// The player only runs plain walk tweens; any other type is ignored and takes 0 time.
+		if (TypeMove == GoType.walk) {
 			return	base.BasicMove (TypeMove,fromVec,toVec);
 		}
 		return 0;
 	}
 	
 	public override float BasicMove(GoType TypeMove, Vector3 fromVec, Vector3 toVec,float SpeedModif){
-		if (TypeMove == GoType.Move) {
+		if (TypeMove == GoType.walk) {
 			return	base.BasicMove (TypeMove,fromVec,toVec,SpeedModif);
 		}
 		return 0;

@@ -17,7 +17,7 @@ public class EnemyMove : MonoBehaviour {
 
 	public Vector3 GetMoveVector(){
 		// Once the fight has an outcome, enemies stay where they are.
-		if (GameController.instance.WinStatus != FightStatus.none) {
+		if (GameController.instance.WinStatus != GameStatuses.None) {
 			return Vector3.zero;
 		}
 

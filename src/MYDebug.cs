@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public static class MYDebug {
+	public static void Log(string text) {
+		Debug.Log(text);
+	}
+}

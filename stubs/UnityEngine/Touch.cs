@@ -1,0 +1,8 @@
+// Stand-in for the engine's Touch: one finger on the screen, as the host reports it.
+namespace UnityEngine
+{
+	public struct Touch
+	{
+		public Vector2 position;
+	}
+}
