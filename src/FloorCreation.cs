@@ -7,6 +7,12 @@ public class FloorCreation : MonoBehaviour {
 	public int sizeX;
 	public int sizeZ;
 	public List<GameObject> Floors = new List<GameObject>();
+	void Update(){
+		if(CreateFloor){
+			CreateFloor = false;
+			CreateFloorF();
+		}
+	}
 	void CreateFloorF(){
 
 		for(int i=0;i<sizeX;i++){

@@ -15,6 +15,14 @@ public class LandElement : MonoBehaviour
 
 	public bool Rotate;
 
+	void Update()
+	{
+		if (Rotate)
+		{
+			Rotate = false;
+			RotationParams();
+		}
+	}
 
 	/// <summary>
 	/// Turns the element 90 degrees about y and remaps neighbours to match. Old left becomes top,

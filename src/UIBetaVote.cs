@@ -13,10 +13,8 @@ public class UIBetaVote : MonoBehaviour {
 	
 	void Start () 
 	{
-		// Note the swap: CheckBoxes come from the interest group but are logged as difficulty, and
-		// CheckBoxes1 the reverse.
-		CheckBoxes = transformInt.GetComponentsInChildren<UIToggle>();
-		CheckBoxes1 = transformDif.GetComponentsInChildren<UIToggle>();
+		CheckBoxes = transformDif.GetComponentsInChildren<UIToggle>();
+		CheckBoxes1 = transformInt.GetComponentsInChildren<UIToggle>();
 	}
 	
 	void OnClick ()

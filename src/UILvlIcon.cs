@@ -3,6 +3,11 @@ using UnityEngine;
 
 public class UILvlIcon : MonoBehaviour
 {
+	void OnEnable()
+	{
+		this.UpdateParam();
+	}
+
 	public void UpdateParam()
 	{
 		this.SetParam(this._chap, this._lvl);
@@ -20,7 +25,8 @@ public class UILvlIcon : MonoBehaviour
 		// Adds a random multiple of 10 degrees (0 to 170) on every call, so repeated refreshes
 		// keep turning the background further.
 		this.BG_To_Rotate.transform.localRotation *= Quaternion.Euler(0f, 0f, (float)(UnityEngine.Random.Range(0, 18) * 10));
-		int pref = OptionController.instance.getPref(text, 0);
+		// Level 1 of chapter 1 is open from the start; every later level is unlocked by a win.
+		int pref = OptionController.instance.getPref(text, (text == "ch_1_1") ? 1 : 0);
 		if (this.Label == null)
 		{
 			return;
