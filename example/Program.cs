@@ -114,6 +114,7 @@ public static class Host
 	static object Convert(string text, Type type)
 	{
 		if (type.IsEnum) return Enum.Parse(type, text);
+		if (type == typeof(TextAsset)) return new TextAsset(System.IO.Path.GetFileNameWithoutExtension(text), System.IO.File.ReadAllText(System.IO.Path.Combine(Application.dataPath, text)));
 		return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
 	}
 

@@ -229,15 +229,18 @@ public static class Scenes
 		loader.parentPlayer = Obj("Dynamic", null);
 		loader.parentTeleports = Obj("Teleports", null);
 		LevelPrefabs(loader);
+		loader.ListLvlFile = new List<TextAsset>();
+		foreach (string level in LevelNames()) loader.ListLvlFile.Insert(0, LevelAsset(level));
 
 		if (challenge)
 		{
 			loader.isChallange = true;
 			loader.ChallangeLevels = new List<ChallengeData>();
+			List<string> levels = LevelNames();
 			for (int i = 0; i <= 10; i++)
 			{
 				ChallengeData bucket = new ChallengeData();
-				foreach (string level in LevelNames()) bucket.Diff0.Add(LevelAsset(level));
+				bucket.Diff0.Add(LevelAsset(levels[i % levels.Count]));
 				loader.ChallangeLevels.Add(bucket);
 			}
 		}
@@ -395,5 +398,10 @@ public static class Scenes
 		ManageTestScene test = manager.AddComponent<ManageTestScene>();
 		test.LGameO = new List<GameObject> { sprite, particles, null };
 		test.GutText = Label("TestLabel", null, "").transform;
+		FloorCreation floor = Obj("FloorCreator", null).AddComponent<FloorCreation>();
+		floor.sizeX = 2;
+		floor.sizeZ = 3;
+		for (int i = 0; i < 6; i++) floor.Floors.Add(Engine.Prefab("Floor" + i));
+		Obj("LandElement", null).AddComponent<LandElement>().NodeL = TypeNode.Type1;
 	}
 }

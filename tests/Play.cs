@@ -1,4 +1,5 @@
 // Test helpers: start a scene of the example host from the checkout's Assets/ and find what the jobs touch.
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -19,4 +20,24 @@ public static class Play
 	public static T Find<T>() where T : Object { return Object.FindObjectOfType(typeof(T)) as T; }
 
 	public static bool Active(string name) { return GameObject.Find(name) != null; }
+
+	public static string Capture(params string[] commands)
+	{
+		StringWriter output = new StringWriter();
+		System.IO.TextWriter console = System.Console.Out;
+		System.Console.SetOut(output);
+		try { foreach (string command in commands) Host.Command(command); }
+		finally { System.Console.SetOut(console); }
+		return output.ToString();
+	}
+
+	public static List<DynObjBasic> Figures(ObjectType type)
+	{
+		List<DynObjBasic> found = new List<DynObjBasic>();
+		foreach (DynObjBasic figure in Object.FindObjectsOfType(typeof(DynObjBasic)))
+			if (figure.TypeObject == type && figure.Lifes > 0) found.Add(figure);
+		return found;
+	}
+
+	public static Vector3 Tile(Component c) { return new Vector3(Mathf.RoundToInt(c.transform.position.x), 0, Mathf.RoundToInt(c.transform.position.z)); }
 }

@@ -45,7 +45,7 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width = 960;
-		public static int height = 640;
+		public static int width = 1024;
+		public static int height = 768;
 	}
 }
