@@ -147,10 +147,10 @@ public static class Scenes
 		chapter2.InCenter = true;
 		chapter2.NeedPrefsInt = true;
 		chapter2.KeyPrefsInt = "unlock_1";
-		UIUnlockChap unlock = chapter2.gameObject.AddComponent<UIUnlockChap>();
+		UIUnlockChap unlock = Button<UIUnlockChap>("Chapter2Lock", chapter2.transform);
 		unlock.NumUnlock = 1;
-		unlock.HideObject = Obj("Chapter2Lock", chapter2.transform);
-		unlock.PriceLabel = Label("Chapter2Price", unlock.HideObject.transform, "");
+		unlock.HideObject = unlock.gameObject;
+		unlock.PriceLabel = Label("Chapter2Price", unlock.transform, "");
 		MenuButton("ChaptersBackButton", chapters.transform, PanelsList.MainP);
 
 		SimplePanel chapter1 = Panel<SimplePanel>(manager, PanelsList.Chapter1, PanelsListPOPUP.None);

@@ -351,7 +351,7 @@ namespace UnityEngine
 				return map.TryGetValue(obj, out mapped) ? mapped : obj;
 			}
 			if (type.IsValueType || type == typeof(string)) return value;
-			if (type.IsSerializable)
+			if (type.IsDefined(typeof(SerializableAttribute), false))
 			{
 				object copy = Activator.CreateInstance(value.GetType(), true);
 				CopyFields(value, copy, map);
