@@ -236,7 +236,7 @@ public static class Scenes
 		{
 			loader.isChallange = true;
 			loader.ChallangeLevels = new List<ChallengeData>();
-			List<string> levels = LevelNames();
+			List<string> levels = LevelNames().FindAll(level => !LevelAsset(level).text.Contains("Bot "));
 			for (int i = 0; i <= 10; i++)
 			{
 				ChallengeData bucket = new ChallengeData();
