@@ -26,7 +26,6 @@ namespace UnityEngine
 
 		public void Play() { playedAt = Time.time; }
 		public void Stop() { playedAt = -1f; }
-		public bool isPlaying { get { return IsAlive(false); } }
 		public bool IsAlive(bool withChildren) { return playedAt >= 0f && Time.time - playedAt < duration; }
 	}
 

@@ -15,7 +15,6 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 
 	public sealed class Coroutine : YieldInstruction
@@ -54,7 +53,6 @@ namespace UnityEngine
 			catch (Exception e)
 			{
 				done = true;
-				Engine.Exceptions.Add(e);
 				Debug.LogError(e.ToString());
 				return;
 			}

@@ -19,11 +19,8 @@ namespace UnityEngine
 		static AsyncOperation pendingOp;
 
 		public static float FrameTime = 1f / 30f;
-		public static List<Exception> Exceptions = new List<Exception>();
 
 		public static void AddScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
-
-		public static List<string> SceneNames { get { return scenes.ConvertAll(s => s.Key); } }
 
 		public static GameObject Prefab(string name) { return new GameObject(name, true); }
 
@@ -52,8 +49,6 @@ namespace UnityEngine
 		}
 
 		internal static int SceneIndex(string name) { return scenes.FindIndex(s => s.Key == name); }
-
-		internal static string SceneName(int index) { return scenes[index].Key; }
 
 		internal static AsyncOperation RequestLoad(int index)
 		{
@@ -120,7 +115,6 @@ namespace UnityEngine
 			coroutines.Clear();
 			scenes.Clear();
 			heldBack.Clear();
-			Exceptions.Clear();
 			building = false;
 			pendingLoad = -1;
 			pendingOp = null;
@@ -144,7 +138,7 @@ namespace UnityEngine
 			Time.timeSinceLevelLoad = 0f;
 			building = true;
 			try { scenes[index].Value(); }
-			catch (Exception e) { Report(e); }
+			catch (Exception e) { Debug.LogError(e.ToString()); }
 			finally { building = false; }
 			GameObject[] made = heldBack.ToArray();
 			heldBack.Clear();
@@ -233,14 +227,8 @@ namespace UnityEngine
 			MethodInfo m = FindMethod(target.GetType(), name, value != null);
 			if (m == null) return false;
 			try { m.Invoke(target, m.GetParameters().Length == 1 ? new object[] { value } : null); }
-			catch (TargetInvocationException e) { Report(e.InnerException); }
+			catch (TargetInvocationException e) { Debug.LogError(e.InnerException.ToString()); }
 			return true;
-		}
-
-		static void Report(Exception e)
-		{
-			Exceptions.Add(e);
-			Debug.LogError(e.ToString());
 		}
 
 		static MethodInfo FindMethod(Type type, string name, bool withArg)

@@ -19,8 +19,6 @@ namespace UnityEngine
 			if (pressed) down = true; else up = true;
 		}
 
-		public static bool GetMouseButton(int button) { return button == 0 && held; }
-
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
