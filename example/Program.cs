@@ -170,7 +170,7 @@ public static class Host
 		for (int x = 0; x < gc.mapSizeX; x++)
 			for (int z = 0; z < gc.mapSizeZ; z++) cells[x, z] = '.';
 		foreach (GameObject go in GameObject.FindGameObjectsWithTag("TapPoint"))
-			Put(cells, go.transform.position, "+123?"[go.GetComponent<ClickOnTapPoint>().backTurns == -1 ? 4 : go.GetComponent<ClickOnTapPoint>().backTurns]);
+			Put(cells, go.transform.position, "?+123"[go.GetComponent<ClickOnTapPoint>().backTurns + 1]);
 		foreach (TPOut exit in UnityEngine.Object.FindObjectsOfType(typeof(TPOut))) Put(cells, exit.transform.position, 'k');
 		foreach (int pass in new[] { 0, 1 })
 			foreach (DynObjBasic dob in UnityEngine.Object.FindObjectsOfType(typeof(DynObjBasic)))

@@ -179,7 +179,15 @@ namespace UnityEngine
 			if (((Behaviour)c).enabled && !c.destroyed && c.go.activeInHierarchy) Send(c, "OnEnable");
 		}
 
-		internal static void StopCoroutines(GameObject go)
+		internal static void Deactivate(GameObject go)
+		{
+			StopCoroutines(go);
+			if (!go.awoken) return;
+			foreach (Component c in go.components.ToArray())
+				if (c is Behaviour && ((Behaviour)c).enabled) Send(c, "OnDisable");
+		}
+
+		static void StopCoroutines(GameObject go)
 		{
 			foreach (Coroutine co in coroutines)
 				if (co.owner.go == go) co.done = true;
@@ -201,12 +209,7 @@ namespace UnityEngine
 			if (go == null) { o.destroyed = true; return; }
 			List<GameObject> tree = Tree(go);
 			foreach (GameObject g in tree)
-			{
-				if (!g.awoken || !g.activeInHierarchy) continue;
-				StopCoroutines(g);
-				foreach (Component c in g.components.ToArray())
-					if (c is Behaviour && ((Behaviour)c).enabled) Send(c, "OnDisable");
-			}
+				if (g.activeInHierarchy) Deactivate(g);
 			foreach (GameObject g in tree)
 				if (g.awoken)
 					foreach (Component c in g.components.ToArray()) Send(c, "OnDestroy");

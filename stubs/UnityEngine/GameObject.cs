@@ -53,12 +53,7 @@ namespace UnityEngine
 				GameObject g = tree[i];
 				if (before[i] == g.activeInHierarchy) continue;
 				if (g.activeInHierarchy) Engine.Activate(g);
-				else
-				{
-					Engine.StopCoroutines(g);
-					foreach (Component c in g.components.ToArray())
-						if (c is Behaviour && ((Behaviour)c).enabled && g.awoken) Engine.Send(c, "OnDisable");
-				}
+				else Engine.Deactivate(g);
 			}
 		}
 
