@@ -176,7 +176,7 @@ public static class Host
 			foreach (DynObjBasic dob in UnityEngine.Object.FindObjectsOfType(typeof(DynObjBasic)))
 			{
 				bool figure = dob.TypeObject == ObjectType.Player || dob.TypeObject == ObjectType.Enemy1 || dob.TypeObject == ObjectType.Enemy2 || dob.TypeObject == ObjectType.EnemySwatter;
-				if (figure != (pass == 1) || (!figure && dob.Lifes <= 0)) continue;
+				if ((figure && dob.Lifes > 0) != (pass == 1) || (!figure && dob.Lifes <= 0)) continue;
 				char c = "PR*OBEKUSO"[(int)dob.TypeObject];
 				Put(cells, dob.transform.position, dob.Lifes > 0 ? c : 'x');
 			}

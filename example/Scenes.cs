@@ -216,7 +216,7 @@ public static class Scenes
 		GameObject cam = Obj("Main Camera", null);
 		cam.tag = "MainCamera";
 		cam.transform.position = new Vector3(3, 10, 2);
-		cam.transform.rotation = Quaternion.Euler(90, 0, 0);
+		cam.transform.rotation = Quaternion.Euler(90, 90, 0);
 		cam.AddComponent<Camera>().orthographicSize = 3;
 
 		LoadLevelController loader = Obj("LevelLoader", null).AddComponent<LoadLevelController>();
@@ -235,6 +235,7 @@ public static class Scenes
 		if (challenge)
 		{
 			loader.isChallange = true;
+			loader.Lvl = 0;
 			loader.ChallangeLevels = new List<ChallengeData>();
 			List<string> levels = LevelNames().FindAll(level => !LevelAsset(level).text.Contains("Bot "));
 			for (int i = 0; i <= 10; i++)

@@ -16,6 +16,8 @@ public class ChallengeTests
 	public void ScorePicksTheLevelBucket()
 	{
 		StartChallenge(1500);
+		Assert.True(Play.Active("GameMainP"));
+		Assert.False(Play.Active("TutorPanel1"));
 		Assert.Equal("ch_1_2", GameController.instance.UnicNameLevel);
 		Assert.Equal(3, Pref(GlobalInts.CountRestarts));
 		Assert.Equal(0, Pref(GlobalInts.NumChallangeLevel));

@@ -50,6 +50,7 @@ public class LevelTests
 		Assert.Equal(new Vector3(0, 0, 1), PlayerTile());
 		Assert.Empty(Play.Figures(ObjectType.Enemy1));
 		Assert.Equal(new Vector3(2, 0, 2), Play.Tile(Play.Figures(ObjectType.Enemy2)[0]));
+		Assert.Contains("z2  + . U . .", Host.State());
 		Assert.Contains("[sound] Fight", output);
 		Assert.Equal(2, GC.Turn);
 		Assert.Equal(PlayerType.Player, GC.PlayerMove);
@@ -59,6 +60,8 @@ public class LevelTests
 	public void EnemiesTryTheirOtherAxisWhenAWallBlocks()
 	{
 		Play.Start("ch_1_2");
+		Taps("1 2");
+		Assert.Equal(new Vector3(0, 0, 2), PlayerTile());
 		Taps("0 1", "0 2", "0 3");
 		Assert.Equal(new Vector3(1, 0, 3), Play.Tile(Play.Figures(ObjectType.Enemy2)[0]));
 		Assert.Equal(GameStatuses.None, GC.WinStatus);
@@ -229,9 +232,14 @@ public class LevelTests
 	{
 		Play.Start("ch_1_1");
 		Camera cam = Camera.main;
-		float x = cam.transform.position.x;
+		Vector3 tile = cam.WorldToScreenPoint(new Vector3(1, 0, 1));
+		Host.Command("swipe 100 0");
+		Assert.True(cam.WorldToScreenPoint(new Vector3(1, 0, 1)).x > tile.x);
+		Assert.Equal(tile.y, cam.WorldToScreenPoint(new Vector3(1, 0, 1)).y, 3);
+		tile = cam.WorldToScreenPoint(new Vector3(1, 0, 1));
 		Host.Command("swipe 0 100");
-		Assert.Equal(x - 1, cam.transform.position.x, 3);
+		Assert.Equal(tile.x, cam.WorldToScreenPoint(new Vector3(1, 0, 1)).x, 3);
+		Assert.True(cam.WorldToScreenPoint(new Vector3(1, 0, 1)).y > tile.y);
 		Host.Command("pinch -40");
 		Assert.Equal(3.2f, cam.orthographicSize, 3);
 		Host.Command("scroll 0.1");
