@@ -105,7 +105,7 @@ public class TileLogic : MonoBehaviour
 			inTypeGo.Remove(idObj);
 			inDynObjBasics.Remove(idObj);
 			TimeToMove.Remove(idObj);
-			--countObj;
+			countObj = inDynObjBasics.Count;
 		}
 		MarkAsDelete = new List <int> ();
 		updateList();

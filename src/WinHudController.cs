@@ -38,6 +38,8 @@ public class WinHudController : SimplePanel
         {
             string StrStars="ch_" + NumChap.ToString() + "_" + i.ToString() + "_s";
             int NumStars = OptionController.instance.getPref(StrStars, 0);
+            // This win's stars count, though they are saved only below.
+            if (i == NumLvL) NumStars = Mathf.Max(NumStars, NumStar);
             if (NumStars < 3)
             {
                 GoldenStar = false;

@@ -110,10 +110,11 @@ public class LevelTests
 		Assert.Equal(3, PlayerPrefs.GetInt("ch_1_1_s"));
 		Assert.Equal("+150", GameObject.Find("WinCoins").GetComponent<UILabel>().text);
 		Assert.Equal(2, PlayerPrefs.GetInt("CountWins"));
+		Assert.Contains("[social] progress GoldenFirstChap 100", output);
 
 		output = Play.Capture("load ch_1_1", "tap 1 1", "tap 2 1", "tap 3 1", "tap 4 1");
 		Assert.Equal(250, PlayerPrefs.GetInt("Coins"));
-		Assert.Contains("[social] progress GoldenFirstChap 100", output);
+		Assert.DoesNotContain("GoldenFirstChap", output);
 	}
 
 	[Fact]
@@ -189,6 +190,14 @@ public class LevelTests
 		GC.UndoCount = 0;
 		Host.Command("send GameController TryUndo");
 		Assert.Equal(2, GC.Turn);
+
+		Play.Start("ch_1_2");
+		Taps("0 1");
+		Host.Command("send GameController TryUndo");
+		Assert.Single(Play.Figures(ObjectType.Enemy1));
+		Taps("0 1", "1 1", "2 1", "3 1");
+		Assert.Equal(new Vector3(3, 0, 1), PlayerTile());
+		Assert.Equal(new Vector3(3, 0, 2), Play.Tile(Play.Figures(ObjectType.Enemy2)[0]));
 	}
 
 	[Fact]
