@@ -31,28 +31,6 @@ public class WinHudController : SimplePanel
         {
             AchievementController.instance.RegisterAch(Constants.ChapsGI[NumChap - 1]);
         }
-        bool GoldenStar = true;
-        // The golden achievement needs 3 stars on all 16 levels of this chapter. The loop stops at
-        // the first level with fewer.
-        for(int i=1;i<=16;i++)
-        {
-            string StrStars="ch_" + NumChap.ToString() + "_" + i.ToString() + "_s";
-            int NumStars = OptionController.instance.getPref(StrStars, 0);
-            // This win's stars count, though they are saved only below.
-            if (i == NumLvL) NumStars = Mathf.Max(NumStars, NumStar);
-            if (NumStars < 3)
-            {
-                GoldenStar = false;
-                MYDebug.Log("NOOOOOOOOO Star in " + StrStars);
-                break;
-            }
-        }
-        if (GoldenStar)
-        {
-            MYDebug.Log("YESSSSSSSS");
-            AchievementController.instance.RegisterAch(Constants.GoldenChapsGI[NumChap - 1]);
-        }
-
         // The first reward shows at 0.1 s, and each later one 1 s after the previous.
         float PauseTime = 0.1f;
 
@@ -93,6 +71,26 @@ public class WinHudController : SimplePanel
             OptionController.instance.setPref(StarLvlstr, NumStar);
             StarLvl = NumStar;
         }
+        bool GoldenStar = true;
+        // The golden achievement needs 3 stars on all 16 levels of this chapter. The loop stops at
+        // the first level with fewer.
+        for(int i=1;i<=16;i++)
+        {
+            string StrStars="ch_" + NumChap.ToString() + "_" + i.ToString() + "_s";
+            int NumStars = OptionController.instance.getPref(StrStars, 0);
+            if (NumStars < 3)
+            {
+                GoldenStar = false;
+                MYDebug.Log("NOOOOOOOOO Star in " + StrStars);
+                break;
+            }
+        }
+        if (GoldenStar)
+        {
+            MYDebug.Log("YESSSSSSSS");
+            AchievementController.instance.RegisterAch(Constants.GoldenChapsGI[NumChap - 1]);
+        }
+
         Debug.Log("next lvl access");
         // Level 16 unlocks level 1 of the next chapter.
         if (NumLvL == 16)
