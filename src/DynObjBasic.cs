@@ -200,8 +200,9 @@ public class DynObjBasic : MonoBehaviour {
             
         }
         // No real displacement: a 0.1 s snap to toVec is queued so the command chain still
-        // advances.
+        // advances; with onlyTime only its time is returned.
         if (typeWalk == "skeep") {
+                if (onlyTime) return 0.1f;
                 AbstractGoTween goTween = Go.to(gameObject.transform, 0.1f, new GoTweenConfig().position(toVec).startPaused());
                 goTween.setOnCompleteHandler((c) => { OnEnd_MoveTo(fleep); });
                 AddCommnad(goTween);

@@ -62,7 +62,7 @@ public class DynObjEnemySimple : DynObjEnemyBasic {
 			Transform PTr =PoolManager.Pools["Effects"].Spawn(ZzzPref);
 			PTr.position=Vec+new Vector3(0.2f,2f,0f);
 			SAP.Add(PTr.GetComponent<ParticlesEffectRunner>());
-			SAP[i].Play(0.3f*i,true);
+			SAP[SAP.Count-1].Play(0.3f*i,true);
 		}
 	}
 

@@ -36,9 +36,8 @@ public class DynObjPlayer : DynObjBasic {
 		SaveTransforms[turn]=gameObject.transform.position;
 		SaveLifes[turn]=Lifes;
 		SaveTurnPoint[turn]=TurnPoint;
-		// Saves WarpPoints rather than WarpPointsLeft, so the counter decremented by warp moves is
-		// not part of the rewind state.
-		SaveBackTp[turn]=WarpPoints;
+		// Saves WarpPointsLeft, so a rewind gives back the warps used after that turn.
+		SaveBackTp[turn]=WarpPointsLeft;
 
 	}
 
@@ -48,7 +47,7 @@ public class DynObjPlayer : DynObjBasic {
 		// CheckCorpse reads Lifes, so Lifes has to be restored before it.
 		CheckCorpse();
 		TurnPoint=SaveTurnPoint[turn];		
-		WarpPoints=SaveBackTp[turn];
+		WarpPointsLeft=SaveBackTp[turn];
 		
 		TPM.HideTapPoints();
 		ReDrawDots();
@@ -56,9 +55,9 @@ public class DynObjPlayer : DynObjBasic {
 	}
 
 	public void ReDrawDots(){
-		// Tap points come from the saved positions by turn and WarpPoints, so warping backwards
+		// Tap points come from the saved positions by turn and WarpPointsLeft, so warping backwards
 		// can only reach saved spots.
-		TPM.ActiveTapPoints(SaveTransforms,WarpPoints);
+		TPM.ActiveTapPoints(SaveTransforms,WarpPointsLeft);
 	}
 
 	public void InputToOperation(Vector3 moveTo, int turnsBack){

@@ -317,7 +317,7 @@ public class GameController : MonoBehaviour
 		public void  SetStatusGame(GameStatuses newState) 
 		{
 			// Latches on the first outcome. Every later win or lose call is ignored until the
-			// controller is recreated.
+			// controller is recreated or LoadState brings back a turn with no outcome.
 			if (!uses){
 				uses = true;
 				WinStatus = newState;
@@ -347,7 +347,9 @@ public class GameController : MonoBehaviour
 		{
 			
 			// The hint costs 350 coins. With fewer coins the BuyPro popup opens and nothing
-			// changes.
+			// changes. While the enemy side is still moving it does nothing; after an outcome
+			// the replay starts on the player's side.
+			if (PlayerMove!=PlayerType.Player && WinStatus==GameStatuses.None) return false;
 			if (OptionController.instance.getPref(GlobalInts.Coins,0)<350){
 				PanelManager.instance.ManagePOPUPPanel(PanelsListPOPUP.BuyPro,true);
 				return false;
@@ -359,6 +361,7 @@ public class GameController : MonoBehaviour
 				ideaActive = true;
 				// With Turn=2, LoadState restores the snapshot of turn 1, the starting position,
 				// then replays from there.
+				PlayerMove=PlayerType.Player;
 				Turn=2;
 				LoadState();
 				Debug.Log("ReDrawDots by TryIdea");
@@ -399,6 +402,7 @@ public class GameController : MonoBehaviour
 			// StarTurn makes it 4 again.
 			Turn--;
 			WinStatus = GameStateHistory[Turn];
+			uses = WinStatus != GameStatuses.None;
 			
 			SetStars(SaveScore[Turn]);
 									

@@ -228,10 +228,10 @@ public class ManageTestScene : MonoBehaviour {
 	/// Polls every frame and replays the sprite once it stops, for as long as the object exists.
 	/// </summary>
 	public IEnumerator RepeatRandomAnim(tk2dAnimatedSprite AR){
-		while(AR.Playing){
+		while(AR && AR.Playing){
 			yield return 0;
 		}
-		SelectRandomIdleAnimation(AR);
+		if(AR) SelectRandomIdleAnimation(AR);
 	}
 	
 	IEnumerator WaitEndOfPS(GameObject GO){
@@ -240,6 +240,7 @@ public class ManageTestScene : MonoBehaviour {
 		
 		while(true){
 			yield return new WaitForSeconds(0.5f);
+			if(!GO) break;
 			bool AllDie = true;
 			foreach(ParticleSystem pS in PSys){
 				if(pS.IsAlive(true)){

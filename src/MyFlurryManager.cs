@@ -22,6 +22,8 @@ public class MyFlurryManager : MonoBehaviour
 					GameObject obj = new GameObject("_MyFlurryManager");
 					DontDestroyOnLoad(obj);
 					s_Instance = obj.AddComponent(typeof(MyFlurryManager)) as MyFlurryManager;
+					// Its Awake has already started the session.
+					return s_Instance;
 				}
 				
 				if (s_Instance == null)

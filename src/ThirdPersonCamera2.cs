@@ -33,7 +33,7 @@ public class ThirdPersonCamera2 : MonoBehaviour
 		void Awake ()
 		{
             mainCamera = Camera.main;
-			if (!mainCamera.transform) {
+			if (!mainCamera) {
 				Debug.Log("Please assign a camera to the PlayerController script.");
 				enabled = false;
 			}
@@ -130,14 +130,14 @@ public class ThirdPersonCamera2 : MonoBehaviour
 
         /// <summary>
         /// A positive delta zooms in. The size is held in [3, max_zoom], and because the upper
-        /// check comes first and the lower one sits in its else branch, a max_zoom below 3 wins.
+        /// check comes first and the lower one is capped by max_zoom, a max_zoom below 3 wins.
         /// Apply then re-clamps the position, since the pan limits depend on the size.
         /// </summary>
         public void ZoomFunc(float deltaZoom)
         {
             mainCamera.orthographicSize -= deltaZoom;
             if (mainCamera.orthographicSize > max_zoom) { mainCamera.orthographicSize = max_zoom; } else
-            if (mainCamera.orthographicSize < 3) {mainCamera.orthographicSize = 3;}
+            if (mainCamera.orthographicSize < 3) {mainCamera.orthographicSize = Mathf.Min(3, max_zoom);}
             Apply(0, 0);
         }
         

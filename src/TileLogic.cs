@@ -306,7 +306,7 @@ public class TileLogic : MonoBehaviour
 					{
 						Vector3 AnimationVector = GameController.instance.addRelativeHight (this.transform.position);
 						AnimationVector = new Vector3 ((this.transform.position.x - entry.Value.gameObject.transform.position.x) / 4f * 3f + entry.Value.gameObject.transform.position.x, 
-					                               AnimationVector.x,
+					                               AnimationVector.y,
 					                               (this.transform.position.z - entry.Value.gameObject.transform.position.z) / 4f * 3f + entry.Value.gameObject.transform.position.z);
 						curMoveTime = entry.Value.BasicMove (inTypeGo [entry.Key], entry.Value.gameObject.transform.position, AnimationVector, 1f, true);
 					}

@@ -17,6 +17,8 @@ public class WinHudController : SimplePanel
 
     public override void CutsomActivate()
     {
+        CurCoins = 0;
+        opCoins = 0;
         int NumStar = GameController.instance.Stars;
         int NumChap = GameController.instance.Chapter;
         int NumLvL = GameController.instance.Level;

@@ -111,6 +111,9 @@ public class LevelTests
 		Assert.Equal("+150", GameObject.Find("WinCoins").GetComponent<UILabel>().text);
 		Assert.Equal(2, PlayerPrefs.GetInt("CountWins"));
 		Assert.Contains("[social] progress GoldenFirstChap 100", output);
+		Play.Capture("send GameController TryUndo", "tap 3 1", "tap 4 1", "wait 3");
+		Assert.Equal(GameStatuses.Win, GC.WinStatus);
+		Assert.Equal("+0", GameObject.Find("WinCoins").GetComponent<UILabel>().text);
 
 		output = Play.Capture("load ch_1_1", "tap 1 1", "tap 2 1", "tap 3 1", "tap 4 1");
 		Assert.Equal(250, PlayerPrefs.GetInt("Coins"));
@@ -198,6 +201,12 @@ public class LevelTests
 		Taps("0 1", "1 1", "2 1", "3 1");
 		Assert.Equal(new Vector3(3, 0, 1), PlayerTile());
 		Assert.Equal(new Vector3(3, 0, 2), Play.Tile(Play.Figures(ObjectType.Enemy2)[0]));
+
+		Play.Start("ch_1_4");
+		Taps("1 0", "1 1", "2 1");
+		Host.Command("send GameController TryUndo");
+		Taps("0 0", "0 1", "0 2", "4 3");
+		Assert.Equal(GameStatuses.Win, GC.WinStatus);
 	}
 
 	[Fact]
@@ -219,6 +228,22 @@ public class LevelTests
 		Assert.Contains("[social] progress HelpMe", output);
 		Taps("1 1");
 		Assert.Equal(new Vector3(2, 0, 1), Play.Tile(GameObject.Find("TapPointIdea(Clone)").transform));
+
+		Play.Start("ch_1_2");
+		OptionController.instance.setPref(GlobalInts.Coins, 400);
+		Host.SettleSeconds = 0.6f;
+		try { Taps("0 1"); } finally { Host.SettleSeconds = 3f; }
+		Assert.Equal(PlayerType.Enemy, GC.PlayerMove);
+		Host.Command("send GameController TryIdea");
+		Assert.Equal(400, PlayerPrefs.GetInt("Coins"));
+		Assert.Equal(new Vector3(0, 0, 1), PlayerTile());
+
+		Play.Start("ch_1_3");
+		OptionController.instance.setPref(GlobalInts.Coins, 400);
+		Taps("2 2");
+		Host.Command("send GameController TryIdea");
+		Taps("1 2", "1 2");
+		Assert.Equal(new Vector3(2, 0, 2), Play.Tile(Play.Figures(ObjectType.Enemy2)[0]));
 	}
 
 	[Fact]
@@ -234,6 +259,7 @@ public class LevelTests
 		Assert.Equal(new Vector3(1, 0, 0), PlayerTile());
 		Assert.Equal(3, GC.Turn);
 		Assert.Equal(PlayerType.Player, GC.PlayerMove);
+		Assert.Empty(TapPoints(1));
 	}
 
 	[Fact]
@@ -255,6 +281,18 @@ public class LevelTests
 		Assert.Equal(3.1f, cam.orthographicSize, 3);
 		Host.Command("pinch 400");
 		Assert.Equal(3f, cam.orthographicSize, 3);
+
+		Screen.height = 640;
+		try
+		{
+			Play.Start("ch_1_2");
+			Host.Command("pinch 40");
+			float size = Camera.main.orthographicSize;
+			Engine.Step(Engine.FrameTime);
+			Assert.Equal(size, Camera.main.orthographicSize);
+			Assert.True(size < 3);
+		}
+		finally { Screen.height = 768; }
 	}
 
 	[Fact]
