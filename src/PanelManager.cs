@@ -59,12 +59,12 @@ public class PanelManager : MonoBehaviour
 		}
 		if (curPanel != null)
 		{
-			curPanel.CutsomDeActivate();
+			curPanel.CustomDeActivate();
 			curPanel.gameObject.SetActive(false);
 		}
 		curPanel = panel;
 		panel.gameObject.SetActive(true);
-		panel.CutsomActivate();
+		panel.CustomActivate();
 
 		if (p == PanelsList.MainP)
 		{
@@ -85,11 +85,11 @@ public class PanelManager : MonoBehaviour
 		if (show)
 		{
 			popup.gameObject.SetActive(true);
-			popup.CutsomActivate();
+			popup.CustomActivate();
 		}
 		else
 		{
-			popup.CutsomDeActivate();
+			popup.CustomDeActivate();
 			popup.gameObject.SetActive(false);
 		}
 	}

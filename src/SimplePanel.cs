@@ -4,9 +4,9 @@ public class SimplePanel : MonoBehaviour {
 	public PanelsList PanelId;
 	public PanelsListPOPUP PopupId;
 
-	public virtual void CutsomActivate() {
+	public virtual void CustomActivate() {
 	}
 
-	public virtual void CutsomDeActivate() {
+	public virtual void CustomDeActivate() {
 	}
 }

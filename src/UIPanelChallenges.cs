@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class UIPanelChallenges : SimplePanel
 {
-	public override void CutsomActivate()
+	public override void CustomActivate()
 	{
 		int challenge = OptionController.instance.getPref(GlobalInts.ChallangeScore, 0);
 		if (challenge < 0)

@@ -12,7 +12,7 @@ public class UIPanelChests : SimplePanel
     List<GameObject> Chests = new List<GameObject>();
 
     bool myClick = true;
-    public override void CutsomActivate()
+    public override void CustomActivate()
     {
         // Each pick removes its index, so every chest gets exactly one amount. ChestGrid needs at
         // least four children.

@@ -5,7 +5,7 @@ public class UIPanelLoseChallange : SimplePanel
     public UILabel CoinsLabel;
     int CurCoins = 0;
     int opCoins = 0;
-    public override void CutsomActivate()
+    public override void CustomActivate()
     {
         opCoins = 500;
         // The saved score drops by the same 500 that the label counts up to.

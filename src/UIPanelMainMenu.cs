@@ -8,7 +8,7 @@ public class UIPanelMainMenu : SimplePanel {
     /// <summary>
     /// The clouds are shown only while this panel is active and are hidden again on deactivation.
     /// </summary>
-    public override void CutsomActivate()
+    public override void CustomActivate()
     {
         foreach (GameObject g in CloudList)
         {
@@ -16,7 +16,7 @@ public class UIPanelMainMenu : SimplePanel {
         }
     }
 
-    public override void CutsomDeActivate()
+    public override void CustomDeActivate()
     {
         foreach (GameObject g in CloudList)
         {

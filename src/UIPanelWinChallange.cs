@@ -5,7 +5,7 @@ public class UIPanelWinChallange : SimplePanel
     int CurCoins = 0;
     int opCoins = 0;
     public UILabel CoinsLabel;
-    public override void CutsomActivate()
+    public override void CustomActivate()
     {
         // The label counts toward the same 200 added to the score. The first frame steps 200/40+1
         // = 6.

@@ -15,7 +15,7 @@ public class WinHudController : SimplePanel
     int CurCoins = 0;
     int opCoins = 0;
 
-    public override void CutsomActivate()
+    public override void CustomActivate()
     {
         CurCoins = 0;
         opCoins = 0;
