@@ -81,7 +81,7 @@ public class DynObjBasic : MonoBehaviour {
     }
     #endregion
     #region Common And Base
-    protected void AddCommnad(AbstractGoTween Tween) {
+    protected void AddCommand(AbstractGoTween Tween) {
         OperationList.Add(Tween);
     }
     /// <summary>
@@ -175,7 +175,7 @@ public class DynObjBasic : MonoBehaviour {
         // Moves are queued only on this piece's own side's turn; otherwise nothing is queued and 0
         // is returned.
         if (GameController.instance.PlayerMove != PlayerType) return 0;
-        bool fleep = false;
+        bool flip = false;
         string typeWalk = "skeep";
         // A 0.1 tolerance treats tiny float drift as no movement. A z change overrides an x
         // change, so a diagonal step plays the sideways clip.
@@ -191,7 +191,7 @@ public class DynObjBasic : MonoBehaviour {
         
         if (fromVec.z - toVec.z > 0.1)
         {
-            fleep = true;
+            flip = true;
             typeWalk = "left";
         }else
         if (fromVec.z - toVec.z < -0.1)
@@ -204,8 +204,8 @@ public class DynObjBasic : MonoBehaviour {
         if (typeWalk == "skeep") {
                 if (onlyTime) return 0.1f;
                 AbstractGoTween goTween = Go.to(gameObject.transform, 0.1f, new GoTweenConfig().position(toVec).startPaused());
-                goTween.setOnCompleteHandler((c) => { OnEnd_MoveTo(fleep); });
-                AddCommnad(goTween);
+                goTween.setOnCompleteHandler((c) => { OnEnd_MoveTo(flip); });
+                AddCommand(goTween);
                 return 0.1f;
             }
             Vector3[] path = new Vector3[] { fromVec, toVec };
@@ -218,10 +218,10 @@ public class DynObjBasic : MonoBehaviour {
                 AbstractGoTween goTween = Go.to(gameObject.transform, time, new GoTweenConfig().positionPath(new GoSpline(path)).startPaused());
                 goTween.setOnStartHandler((c) =>
                 {
-                    OnStart_MoveTo(typeWalk, SpeedModif, fleep);
+                    OnStart_MoveTo(typeWalk, SpeedModif, flip);
                 });
-                goTween.setOnCompleteHandler((c) => { OnEnd_MoveTo(fleep); });
-                AddCommnad(goTween);
+                goTween.setOnCompleteHandler((c) => { OnEnd_MoveTo(flip); });
+                AddCommand(goTween);
             }
             return time;
     }
@@ -243,7 +243,7 @@ public class DynObjBasic : MonoBehaviour {
         AbstractGoTween goTween = Go.to(gameObject.transform, 0.5f, new GoTweenConfig().position(toVec).startPaused());
         goTween.setOnCompleteHandler((c) => { OnEnd_Die(); });
         goTween.setOnStartHandler((c) => { OnStart_Die(); });
-        AddCommnad(goTween);
+        AddCommand(goTween);
     }
     public void AddDie()
     {
@@ -253,7 +253,7 @@ public class DynObjBasic : MonoBehaviour {
         goTween.setOnCompleteHandler((c) => { OnEnd_Die(); });
         
         goTween.setOnStartHandler((c) => { OnStart_Die(); });
-        AddCommnad(goTween);
+        AddCommand(goTween);
     }
     public virtual float AddFight(Vector3 Vec){return 0;}
     public void AddPause(float pauseTime) {
@@ -262,7 +262,7 @@ public class DynObjBasic : MonoBehaviour {
         if (pauseTime == 0) pauseTime = 0.1f;
         AbstractGoTween goTween = Go.to(gameObject.transform, pauseTime, new GoTweenConfig().startPaused());
         goTween.setOnCompleteHandler((c) => { basicOnEnd(); });
-        AddCommnad(goTween);
+        AddCommand(goTween);
     }
     public void basicOnEnd() {
         _CompliteCommand();
@@ -317,7 +317,7 @@ public class DynObjBasic : MonoBehaviour {
             OnStart_MoveTo("punch", 1);
         });
         goTween.setOnCompleteHandler((c) => { OnEnd_Punch(toVec); });
-        AddCommnad(goTween);
+        AddCommand(goTween);
         return time;
     }
     #endregion

@@ -7,7 +7,7 @@ public class DynObjBotinok : DynObjBasic {
         AR.AnimObject("fly");
         StartCoroutine(RepeatRandomAnim());
     }
-    void onEnd_pucnh()
+    void onEnd_punch()
     {
         // Effect spawns 1.2 above the piece when the punch wind-up finishes, then the chain
         // continues before the sound plays.
@@ -18,7 +18,7 @@ public class DynObjBotinok : DynObjBasic {
         AudioController.Play(SoundList.BotinokPunch.ToString());
     }
 
-    public float GetPucnhTime()
+    public float GetPunchTime()
     {
         return AR.GetAnimTime("punch_start");
     }
@@ -30,9 +30,9 @@ public class DynObjBotinok : DynObjBasic {
         float tT = 0;
         float time = AR.GetAnimTime("punch_start");
         AbstractGoTween goTween = Go.to(gameObject.transform, time, new GoTweenConfig().startPaused());
-        goTween.setOnCompleteHandler((c) => { onEnd_pucnh(); });
+        goTween.setOnCompleteHandler((c) => { onEnd_punch(); });
         goTween.setOnStartHandler((c) => { basicOnStartAnim("punch_start"); });
-        AddCommnad(goTween);
+        AddCommand(goTween);
         tT += time;
         return tT;
     }
@@ -42,7 +42,7 @@ public class DynObjBotinok : DynObjBasic {
         AbstractGoTween goTween = Go.to(gameObject.transform, time, new GoTweenConfig().startPaused());
         goTween.setOnCompleteHandler((c) => { basicOnEnd(); });
         goTween.setOnStartHandler((c) => { basicOnStartAnim("punch_end"); });
-        AddCommnad(goTween);
+        AddCommand(goTween);
         return time;
     }
 }

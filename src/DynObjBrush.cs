@@ -38,7 +38,7 @@ public class DynObjBrush : DynObjBasic {
             AbstractGoTween goTween = Go.to(gameObject.transform, time, new GoTweenConfig().startPaused());
             goTween.setOnCompleteHandler((c) => { basicOnEnd(); });
             goTween.setOnStartHandler((c) => { basicOnStartAnimP(PER); });
-            AddCommnad(goTween);
+            AddCommand(goTween);
             return time;
         }else{
                
@@ -51,7 +51,7 @@ public class DynObjBrush : DynObjBasic {
             // Effect position is taken from the piece when the tween starts, not when queued, 0.2
             // above it.
             goTween.setOnStartHandler((c) => { _basicOnStartAnim("boom",transform.position + new Vector3(0, 0.2f, 0), AR2); });
-            AddCommnad(goTween);
+            AddCommand(goTween);
             return time;
         }
       

@@ -152,7 +152,7 @@ public class DynObjEnemyMuhoboi : DynObjEnemyBasic {
         AbstractGoTween goTween = Go.to(gameObject.transform, time, new GoTweenConfig().startPaused());
         goTween.setOnCompleteHandler((c) => { OnEndWithSound(SoundList.Swatter); });
         goTween.setOnStartHandler((c) => { basicOnStartAnim(typeWalk); });
-        AddCommnad(goTween);
+        AddCommand(goTween);
         return time;
     }
     public float SwatterAttackEnd(Vector3 ToAttack)
@@ -182,7 +182,7 @@ public class DynObjEnemyMuhoboi : DynObjEnemyBasic {
         AbstractGoTween goTween = Go.to(gameObject.transform, time, new GoTweenConfig().startPaused());
         goTween.setOnCompleteHandler((c) => { basicOnEnd(); });
         goTween.setOnStartHandler((c) => { basicOnStartAnim(typeWalk); });
-        AddCommnad(goTween);
+        AddCommand(goTween);
         return time;
     }
     private void SwatterAttackDie()
@@ -194,6 +194,6 @@ public class DynObjEnemyMuhoboi : DynObjEnemyBasic {
         AbstractGoTween goTween = Go.to(gameObject.transform, time, new GoTweenConfig().startPaused());
         goTween.setOnCompleteHandler((c) => { basicOnEnd(); });
         goTween.setOnStartHandler((c) => { basicOnStartAnim("Die"); });
-        AddCommnad(goTween);
+        AddCommand(goTween);
     }
 }

@@ -83,7 +83,7 @@ public class DynObjEnemySimple : DynObjEnemyBasic {
 		StunTw.setOnCompleteHandler((c)=>{
 			OnEnd_Stun(Vec);
 		});
-		AddCommnad(StunTw);
+		AddCommand(StunTw);
 	}
 
 	public override bool getStuned(){
@@ -235,7 +235,7 @@ public class DynObjEnemySimple : DynObjEnemyBasic {
 		attacked.setOnCompleteHandler((c)=>{
 			ChangeColorEnd();
 		});	
-		AddCommnad(attacked);
+		AddCommand(attacked);
 		
 	}
 	#endregion
@@ -265,7 +265,7 @@ public class DynObjEnemySimple : DynObjEnemyBasic {
 
 			OnStart_Fight(SAP);
 		});
-		AddCommnad(attacked);
+		AddCommand(attacked);
 
 		return Len;
 	}

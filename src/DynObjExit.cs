@@ -31,7 +31,7 @@ public class DynObjExit : DynObjBasic {
 		attacked.setOnStartHandler((AbstractGoTween c)=>{			
 			basicOnStartAnimP(PER);
 		});
-		AddCommnad(attacked);
+		AddCommand(attacked);
 		return Len;
 	}
 

@@ -94,7 +94,7 @@ public class DynObjPit : DynObjBasic {
         {
             basicOnStartAnim("twooneTile");
         });
-        AddCommnad(goTw);
+        AddCommand(goTw);
         Time += fix_Time;
 
         return Time;

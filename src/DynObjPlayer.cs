@@ -163,7 +163,7 @@ public class DynObjPlayer : DynObjBasic {
 		}else{
 			int countOps=10;
 			string def=curOp;
-			string newIdelCurOp="";
+			string newIdleCurOp="";
 			int rnd=Random.Range(0,10);
 			
 			switch(PSA){
@@ -177,19 +177,19 @@ public class DynObjPlayer : DynObjBasic {
 				
 			case PlayerStatusAnimation.sit:
 				countOps=2;
-				newIdelCurOp="sit_pause";
+				newIdleCurOp="sit_pause";
 				break;
 				
 			case PlayerStatusAnimation.sit_sad:
 				countOps=2;
-				newIdelCurOp="sit_sad_pause";
+				newIdleCurOp="sit_sad_pause";
 				break;
 				
 			}
 			// rnd is in 0..9, so countOps 10 always keeps curOp; sitting states (countOps 2)
 			// switch to the pause clip when rnd is 3..9.
 			if(countOps<rnd){
-				def=newIdelCurOp;
+				def=newIdleCurOp;
 			}
 			AR.AnimObject(def);
 			
@@ -250,7 +250,7 @@ public class DynObjPlayer : DynObjBasic {
 		attacked.setOnStartHandler((AbstractGoTween c)=>{			
 			WinExit_OnStart();
 		});
-		AddCommnad(attacked);
+		AddCommand(attacked);
 	}
 	
 	/// <summary>

@@ -61,7 +61,7 @@ public class DynObjStars : DynObjBasic {
 		attacked.setOnStartHandler((AbstractGoTween c)=>{
 			basicOnStartAnim("Flip");
 		});
-		AddCommnad(attacked);
+		AddCommand(attacked);
 		return Time;
 	}
 }

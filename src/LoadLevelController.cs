@@ -281,7 +281,7 @@ public class LoadLevelController : MonoBehaviour {
         GC.Level = Lvl;
         GC.UnicNameLevel = UnicName;
 
-        SetHihgTo2d();
+        SetHighTo2d();
 
         UISprite[] sprites = FindObjectsOfType(typeof(UISprite)) as UISprite[];
         foreach ( UISprite sprite in sprites)
@@ -655,7 +655,7 @@ public class LoadLevelController : MonoBehaviour {
         }
     }
 
-    void SetHihgTo2d()
+    void SetHighTo2d()
     {
         highToTag(MyTags.Player.ToString());
         highToTag(MyTags.Pit.ToString());
@@ -750,11 +750,11 @@ public class LoadLevelController : MonoBehaviour {
         }
 
 
-        ExportFullString += ObjectsByTAgToStr(MyTags.Enemy.ToString());
-        ExportFullString += ObjectsByTAgToStr(MyTags.Player.ToString());
-        ExportFullString += ObjectsByTAgToStr(MyTags.Pit.ToString());
-        ExportFullString += ObjectsByTAgToStr(MyTags.Gem.ToString());
-        ExportFullString += ObjectsByTAgToStr(MyTags.Finish.ToString());
+        ExportFullString += ObjectsByTagToStr(MyTags.Enemy.ToString());
+        ExportFullString += ObjectsByTagToStr(MyTags.Player.ToString());
+        ExportFullString += ObjectsByTagToStr(MyTags.Pit.ToString());
+        ExportFullString += ObjectsByTagToStr(MyTags.Gem.ToString());
+        ExportFullString += ObjectsByTagToStr(MyTags.Finish.ToString());
 
         // The file is written under the project's data folder with the level name. The folder must
         // already exist, because WriteAllText does not create it.
@@ -762,7 +762,7 @@ public class LoadLevelController : MonoBehaviour {
 
     }
 
-    string ObjectsByTAgToStr(string tag_name)
+    string ObjectsByTagToStr(string tag_name)
     {
         string ExportFullString = string.Empty;
         GameObject[] ArrObject = GameObject.FindGameObjectsWithTag(tag_name);

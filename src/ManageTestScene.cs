@@ -177,7 +177,7 @@ public class ManageTestScene : MonoBehaviour {
 		UpdateGUi();
 	}
 	
-	void ManageScale(float scaleMofid)
+	void ManageScale(float scaleModif)
 	{
 		int childCount = transform.childCount;
 		
@@ -185,7 +185,7 @@ public class ManageTestScene : MonoBehaviour {
 		
 		for(int i=0; i<childCount;i++)
 		{
-			transform.GetChild(i).localScale *= scaleMofid;
+			transform.GetChild(i).localScale *= scaleModif;
 		}
 	}
 	

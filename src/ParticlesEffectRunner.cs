@@ -11,17 +11,17 @@ public class ParticlesEffectRunner : MonoBehaviour {
 	
 	public Transform ParticleSystemT;
 	public SoundList PlaySound;
-	private ParticleSystem MainpPS;
+	private ParticleSystem MainPS;
 	
 	void Awake(){
 		if(ParticleSystemT)
 		{
-			MainpPS = ParticleSystemT.GetComponent<ParticleSystem>();
+			MainPS = ParticleSystemT.GetComponent<ParticleSystem>();
 		}
 		else
 		{
 			// Without ParticleSystemT, the system on this object is used for GetLenClip.
-			MainpPS = particleSystem;
+			MainPS = particleSystem;
 		}
 		
 		PSys = GetComponentsInChildren<ParticleSystem>();
@@ -54,7 +54,7 @@ public class ParticlesEffectRunner : MonoBehaviour {
 	
 	public float GetLenClip(){
 		// Length of one cycle of the main system only, not of its children.
-		return MainpPS.duration;
+		return MainPS.duration;
 	}
 	
 	IEnumerator WaitStart(float timeW, bool isLoop){

@@ -471,7 +471,7 @@ public class TileLogic : MonoBehaviour
 		
 		DynObjBasic Player = inDynObjBasics [idPlayer];
 		
-		float TimeToPunch = Botinok.GetPucnhTime ();
+		float TimeToPunch = Botinok.GetPunchTime ();
 		if (TimeToPunch < TimeWait)
 		{
 			Botinok.AddPause (TimeWait - TimeToPunch);
