@@ -28,7 +28,7 @@ public class DynObjPlayer : DynObjBasic {
 
 
 	public override void baseInit(){
-		TPM =base.gameObject.GetComponent<TapPointManager>();
+		TPM =gameObject.GetComponent<TapPointManager>();
 		WarpPointsLeft=WarpPoints;
 	}
 

@@ -9,19 +9,19 @@ public class UILogoAnim : MonoBehaviour
 {
 	private void Start()
 	{
-		this.StartAnim();
+		StartAnim();
 	}
 
 	private void OnEnd_Anim()
 	{
-		this.StartAnim();
+		StartAnim();
 	}
 
 	private void StartAnim()
 	{
 		// Checked only when a wobble is about to start, so setting StopAnim lets the running
 		// wobble finish and schedules no new one.
-		if (this.StopAnim)
+		if (StopAnim)
 		{
 			return;
 		}
@@ -39,9 +39,9 @@ public class UILogoAnim : MonoBehaviour
 		// Random pause of 2 to 7 seconds before each 1.5 second wobble, so the logo never pulses
 		// on a fixed beat.
 		float delay = UnityEngine.Random.Range(2f, 7f);
-		Go.to(base.gameObject.transform, 1.5f, new GoTweenConfig().scalePath(new GoSpline(wayPoints, false), false).setDelay(delay)).setOnCompleteHandler(delegate(AbstractGoTween tw)
+		Go.to(gameObject.transform, 1.5f, new GoTweenConfig().scalePath(new GoSpline(wayPoints, false), false).setDelay(delay)).setOnCompleteHandler(delegate(AbstractGoTween tw)
 		{
-			this.OnEnd_Anim();
+			OnEnd_Anim();
 		});
 	}
 

@@ -4,23 +4,23 @@ public class UIMenuButton : MonoBehaviour
 {
 	public void OnClick()
 	{
-		if (!base.enabled)
+		if (!enabled)
 		{
 			return;
 		}
 		// With InCenter set, the click works only while the button sits within 0.1 world units of
 		// the origin.
-		if (this.InCenter && (new Vector3(base.transform.position.x, base.transform.position.y, 0f) - Vector3.zero).sqrMagnitude >= 0.01)
+		if (InCenter && (new Vector3(transform.position.x, transform.position.y, 0f) - Vector3.zero).sqrMagnitude >= 0.01)
 		{
 			return;
 		}
-		if (this.NeedPrefsInt && PlayerPrefs.GetInt(this.KeyPrefsInt, 0) != 1)
+		if (NeedPrefsInt && PlayerPrefs.GetInt(KeyPrefsInt, 0) != 1)
 		{
 			return;
 		}
-		if (this.isWork && this.ActivePanel != PanelsList.None)
+		if (isWork && ActivePanel != PanelsList.None)
 		{
-			PanelManager.instance.ActivatePanel(this.ActivePanel);
+			PanelManager.instance.ActivatePanel(ActivePanel);
 		}
 	}
 

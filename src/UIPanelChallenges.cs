@@ -12,30 +12,30 @@ public class UIPanelChallenges : SimplePanel
 		}
 		// Every 1000 points is one level, capped at 10; for example 3450 gives level 3, shown as
 		// "3450/4000" with the bar at about 0.86.
-		int num = challenge / 1000;
-		if (num > 10)
+		int level = challenge / 1000;
+		if (level > 10)
 		{
-			num = 10;
+			level = 10;
 		}
-		if (num >= 3)
+		if (level >= 3)
 		{
 			AchievementController.instance.RegisterAch(GlobalInts.Challange3);
 		}
-		if (num >= 7)
+		if (level >= 7)
 		{
 			AchievementController.instance.RegisterAch(GlobalInts.Challange7);
 		}
-		if (num >= 10)
+		if (level >= 10)
 		{
 			AchievementController.instance.RegisterAch(GlobalInts.Challange10);
 		}
 		AchievementController.instance.ReportScore(challenge, Constants.Leaderboards[0]);
-		this.LevelNum.text = num.ToString();
-		this.ExpNum.text = challenge.ToString() + "/" + (num + 1) * 1000;
+		LevelNum.text = level.ToString();
+		ExpNum.text = challenge.ToString() + "/" + (level + 1) * 1000;
 		// Past 11000 points the level stays 10, so the ratio goes over 1.
-		float num2 = (float)challenge / ((float)(num + 1) * 1000f);
-		Debug.Log("pgrog " + num2);
-		this.ProgresBar.value = num2;
+		float progress = challenge / ((level + 1) * 1000f);
+		Debug.Log("pgrog " + progress);
+		ProgresBar.value = progress;
 	}
 
 	public UISlider ProgresBar;
