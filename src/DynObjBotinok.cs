@@ -11,9 +11,9 @@ public class DynObjBotinok : DynObjBasic {
     {
         // Effect spawns 1.2 above the piece when the punch wind-up finishes, then the chain
         // continues before the sound plays.
-        Transform _prefab = PoolManager.Pools["Effects"].Spawn(PunchPref);
-        _prefab.position = transform.position + new Vector3(0, 1.2f, 0);
-        _prefab.GetComponent<ParticlesEffectRunner>().Play();
+        Transform spawned = PoolManager.Pools["Effects"].Spawn(PunchPref);
+        spawned.position = transform.position + new Vector3(0, 1.2f, 0);
+        spawned.GetComponent<ParticlesEffectRunner>().Play();
         _CompliteCommand();
         AudioController.Play(SoundList.BotinokPunch.ToString());
     }
@@ -27,14 +27,12 @@ public class DynObjBotinok : DynObjBasic {
     /// </summary>
     public float GoToPunch()
     {
-        float tT = 0;
         float time = AR.GetAnimTime("punch_start");
         AbstractGoTween goTween = Go.to(gameObject.transform, time, new GoTweenConfig().startPaused());
         goTween.setOnCompleteHandler((c) => { onEnd_punch(); });
         goTween.setOnStartHandler((c) => { basicOnStartAnim("punch_start"); });
         AddCommand(goTween);
-        tT += time;
-        return tT;
+        return time;
     }
     public float EndPunch()
     {

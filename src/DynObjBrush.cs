@@ -6,9 +6,7 @@ public class DynObjBrush : DynObjBasic {
     private Transform Effect;
     public override void SelectRandomIdleAnimation()
     {
-        
-        string animname = "Ring";
-        AR.AnimObject(animname);
+        AR.AnimObject("Ring");
     }
     public void _basicOnEnd(Vector3 modifVec, AnimationRunner2D AR2)
     {
@@ -31,9 +29,9 @@ public class DynObjBrush : DynObjBasic {
         // below, then moved by its start handler.
         if (!isOld)
         {
-            Transform _prefab = PoolManager.Pools["Effects"].Spawn(EffectT);
-            _prefab.position = transform.position;
-            ParticlesEffectRunner PER = _prefab.GetComponent<ParticlesEffectRunner>();
+            Transform spawned = PoolManager.Pools["Effects"].Spawn(EffectT);
+            spawned.position = transform.position;
+            ParticlesEffectRunner PER = spawned.GetComponent<ParticlesEffectRunner>();
             float time = PER.GetLenClip();
             AbstractGoTween goTween = Go.to(gameObject.transform, time, new GoTweenConfig().startPaused());
             goTween.setOnCompleteHandler((c) => { basicOnEnd(); });

@@ -81,7 +81,6 @@ public class DynObjPit : DynObjBasic {
         // before any animation.
         Lifes = 0;
 
-        float Time = 0;
         float fix_Time = AR.GetAnimTime("twooneTile");
         AbstractGoTween goTw = Go.to(gameObject.transform, fix_Time, new GoTweenConfig().startPaused());
 
@@ -95,9 +94,8 @@ public class DynObjPit : DynObjBasic {
             basicOnStartAnim("twooneTile");
         });
         AddCommand(goTw);
-        Time += fix_Time;
 
-        return Time;
+        return fix_Time;
 	}
 	#endregion
 }

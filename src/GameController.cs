@@ -26,8 +26,8 @@ public class GameController : MonoBehaviour
 						{
 							Debug.Log("GameController null2"); 
 
-							GameObject rts_hud = new GameObject("GameController");
-   							s_Instance = rts_hud.AddComponent(typeof(GameController)) as GameController;
+							GameObject obj = new GameObject("GameController");
+   							s_Instance = obj.AddComponent(typeof(GameController)) as GameController;
 
 							Debug.Log("Could not locate an GameController object. GameController was Generated Automaticly.");
 						}
@@ -188,8 +188,8 @@ public class GameController : MonoBehaviour
 			GameObject[] Tiles = GameObject.FindGameObjectsWithTag("tile");
 			foreach (GameObject oneTile in Tiles) 
 			{
-				TileLogic GG = oneTile.GetComponent<TileLogic>();
-				TilesMap[GG.idTile] = GG;
+				TileLogic tile = oneTile.GetComponent<TileLogic>();
+				TilesMap[tile.idTile] = tile;
 			}
 		}
 	

@@ -22,8 +22,8 @@ public class InputController : MonoBehaviour {
 	private Vector2 oldTouch0;
 	private Vector2 oldTouch1;
 	
-	int zn=0;
-	int zn2=0;
+	int signX=0;
+	int signZ=0;
 
 	float firstD = 0.0f;
 	
@@ -69,29 +69,29 @@ public class InputController : MonoBehaviour {
 			tempClickPosition = Vector2.zero;
 			tempClickPosition2 = Vector2.zero;
 			tempClickPosition3 = Vector2.zero;	
-			Vector2 X = Input.GetTouch(0).position;
-			Vector2 Y = Input.GetTouch(1).position;
+			Vector2 finger0 = Input.GetTouch(0).position;
+			Vector2 finger1 = Input.GetTouch(1).position;
 			
 			
-			float DistNow = Vector2.Distance(X, Y);
+			float DistNow = Vector2.Distance(finger0, finger1);
 			
 			// Zero marks the start of a pinch. The midpoint's world hit and screen-half signs are
 			// fixed for the whole gesture.
 			if (DistanseFindger == 0)
 			{
 				DistanseFindger = DistNow;
-				Ray ray = RayCamera.ScreenPointToRay(new Vector3((X.x+Y.x)/2,(X.y+Y.y)/2,0));
+				Ray ray = RayCamera.ScreenPointToRay(new Vector3((finger0.x+finger1.x)/2,(finger0.y+finger1.y)/2,0));
 				if (Physics.Raycast(ray, out hit, Mathf.Infinity, mask.value))
 				{
 					ZoomDot = hit.point;
 					WWWDebug.instance.DebugToUrl("ZoomDot find "+ ZoomDot);
 				}
-				zn = -1;
-				if ((X.y+Y.y)/2 > Screen.height/2)
-					zn = 1;
-				zn2 = 1;
-				if ((X.x+Y.x)/2 > Screen.width/2)
-					zn2 = -1;
+				signX = -1;
+				if ((finger0.y+finger1.y)/2 > Screen.height/2)
+					signX = 1;
+				signZ = 1;
+				if ((finger0.x+finger1.x)/2 > Screen.width/2)
+					signZ = -1;
 			}
 			else
 			{
@@ -117,16 +117,16 @@ public class InputController : MonoBehaviour {
 						CamDot = hit.point;
 						WWWDebug.instance.DebugToUrl("CamDot find "+ CamDot);
 
-						float __x=0.0f;
-						float __y=0.0f;
+						float x_trans=0.0f;
+						float z_trans=0.0f;
 						
 						
-						if ((CamDot.x>ZoomDot.x && zn==-1) || (CamDot.x<ZoomDot.x && zn==1))
-							__x = Df/100*zn;
-						if ((CamDot.z>ZoomDot.z && zn2==-1) || (CamDot.z<ZoomDot.z && zn2==1))
-							__y = Df/100*zn2;
+						if ((CamDot.x>ZoomDot.x && signX==-1) || (CamDot.x<ZoomDot.x && signX==1))
+							x_trans = Df/100*signX;
+						if ((CamDot.z>ZoomDot.z && signZ==-1) || (CamDot.z<ZoomDot.z && signZ==1))
+							z_trans = Df/100*signZ;
 						
-						camScript.OffsetCamera2(__x,__y);
+						camScript.OffsetCamera2(x_trans,z_trans);
 					}
 				}
 				

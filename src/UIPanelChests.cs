@@ -21,19 +21,19 @@ public class UIPanelChests : SimplePanel
         {
             Chests.Add(ChestGrid.GetChild(i).gameObject);
         }
-        int Linj = Random.Range(0, RandNum.Count);
-        Chests[RandNum[Linj]].GetComponent<UIChestButton>().coins = 100;
-        RandNum.RemoveAt(Linj);
+        int pick = Random.Range(0, RandNum.Count);
+        Chests[RandNum[pick]].GetComponent<UIChestButton>().coins = 100;
+        RandNum.RemoveAt(pick);
 
-        Linj = Random.Range(0, RandNum.Count);
-        Chests[RandNum[Linj]].GetComponent<UIChestButton>().coins = 50;
-        RandNum.RemoveAt(Linj);
-        Linj = Random.Range(0, RandNum.Count);
-        Chests[RandNum[Linj]].GetComponent<UIChestButton>().coins = 75;
-        RandNum.RemoveAt(Linj);
-        Linj = Random.Range(0, RandNum.Count);
-        Chests[RandNum[Linj]].GetComponent<UIChestButton>().coins = 25;
-        RandNum.RemoveAt(Linj);
+        pick = Random.Range(0, RandNum.Count);
+        Chests[RandNum[pick]].GetComponent<UIChestButton>().coins = 50;
+        RandNum.RemoveAt(pick);
+        pick = Random.Range(0, RandNum.Count);
+        Chests[RandNum[pick]].GetComponent<UIChestButton>().coins = 75;
+        RandNum.RemoveAt(pick);
+        pick = Random.Range(0, RandNum.Count);
+        Chests[RandNum[pick]].GetComponent<UIChestButton>().coins = 25;
+        RandNum.RemoveAt(pick);
     }
     public bool ClickOnChest(int coins, Vector3 vecObj)
     {

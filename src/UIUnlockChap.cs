@@ -37,10 +37,10 @@ public class UIUnlockChap : MonoBehaviour {
                 AudioController.Play(SoundList.Unlock.ToString());
                 OptionController.instance.setPref(GlobalInts.Coins, CurCoins);
                 OptionController.instance.setPref("unlock_" + NumUnlock.ToString(), 1);
-                Dictionary<string, string> t = new Dictionary<string, string>();
-                t["unlock"] = NumUnlock.ToString();
-                t["price"] = Price.ToString();
-                MyFlurryManager.instance.logEvent(Events.UnlockStage.ToString(), t, true);
+                Dictionary<string, string> parameters = new Dictionary<string, string>();
+                parameters["unlock"] = NumUnlock.ToString();
+                parameters["price"] = Price.ToString();
+                MyFlurryManager.instance.logEvent(Events.UnlockStage.ToString(), parameters, true);
                 HideObject.SetActive(false);
             }
             else
