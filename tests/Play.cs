@@ -1,4 +1,4 @@
-// Test helpers: start a scene of the example host from the checkout's Assets/ and find what the jobs touch.
+// Test helpers: start a scene of the example host from the checkout's Assets/ and find what the tests touch.
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
