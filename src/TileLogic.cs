@@ -105,8 +105,8 @@ public class TileLogic : MonoBehaviour
 			inTypeGo.Remove(idObj);
 			inDynObjBasics.Remove(idObj);
 			TimeToMove.Remove(idObj);
-			countObj = inDynObjBasics.Count;
 		}
+		countObj = inDynObjBasics.Count;
 		MarkAsDelete = new List <int> ();
 		updateList();
 	}
